@@ -1,0 +1,122 @@
+using System;
+
+namespace PTouchLabel
+{
+    public class DP
+    {
+        public string UPC = "043396117327";
+        public string Locality = "United States";
+        public bool Region1 = true;
+        public bool RegionAll = false;
+        public bool Region2 = false;
+        public bool Region3 = false;
+        public bool Region4 = false;
+        public bool Region5 = false;
+        public bool Region6 = false;
+        public string Regions = "";
+        public string Title = "Title";
+        public string Rating = "R";
+        public string OriginalTitle = "";
+        public string Edition = "";
+        public bool MediaTypeDVD = true;
+        public bool MediaTypeHDDVD = false;
+        public bool MediaTypeBluRay = false;
+        public int ProductionYear = 2004;
+        public string CountryOfOrigin = "";
+        public int RunTime = 128;
+        public string CaseType = "Keep Case";
+        public string CaseType_Translated = "Keep Case";
+        public DateTime ReleaseDate = new DateTime();
+        public string SRP = "$29.95";
+        public bool VideoStandardNTSC = true;
+        public bool VideoStandardPAL = false;
+        public bool VideoFormatWidescreen = true;
+        public bool VideoFormatPanScan = false;
+        public bool VideoFormatFullFrame = false;
+        public bool VideoFormatAnamorphic = true;
+        public string AspectRatio = "2.4";
+        public bool FeatureBloopers = false;
+        public bool FeatureClosedCaptioned = false;
+        public bool FeatureCommentary = false;
+        public bool FeatureDeletedScenes = true;
+        public bool FeatureDVDROMContent = false;
+        public bool FeatureFeaturette = true;
+        public bool FeatureGallery = true;
+        public bool FeatureInteractiveGame = false;
+        public bool FeatureInterviews = false;
+        public bool FeatureMultiAngle = false;
+        public bool FeatureMusicVideos = true;
+        public bool FeatureProductionNotes = false;
+        public bool FeatureSceneAccess = true;
+        public bool FeatureStoryboardComparisons = false;
+        public bool FeatureTrailers = true;
+        public bool FeatureTHXCertified = false;
+        public string FeatureOther = "";
+        public string Overview = "";
+        public string EasterEggs = "";
+        public bool CollectionTypeOwned = true;
+        public bool CollectionTypeOrdered = false;
+        public bool CollectionTypeWishList = false;
+        public string CollectionNumber = "105";
+        public string SortTitle = "2046";
+        public string WishPriority = "";
+        public string WishPriority_Translated = "";
+        public DateTime PurchaseDate = new DateTime();
+        public string PurchasePlace = "";
+        public string PurchasePrice = "$0.00";
+        public DateTime LastEdited = new DateTime();
+        public DateTime LastWatched = new DateTime();
+        public string LoanedTo = "";
+        public bool LockDiscInformation = true;
+        public bool LockSRP = true;
+        public int ReviewFilm = 0;
+        public int ReviewVideo = 0;
+        public int ReviewAudio = 0;
+        public int ReviewExtras = 0;
+        public bool LockEntire = false;
+        public bool LockAudioTracks = false;
+        public bool LockBoxSetContents = false;
+        public bool LockCaseType = false;
+        public bool LockCast = false;
+        public bool LockCrew = false;
+        public bool LockEasterEggs = false;
+        public bool LockFeatures = false;
+        public bool LockGenres = false;
+        public bool LockOverview = false;
+        public bool LockProductionYear = false;
+        public bool LockRating = false;
+        public bool LockRegions = false;
+        public bool LockReleaseDate = false;
+        public bool LockRunTime = false;
+        public bool LockScans = false;
+        public bool LockSubtitles = false;
+        public bool LockStudios = false;
+        public bool LockTitle = false;
+        public bool LockVideoFormats = false;
+        public bool IsFlagged = false;
+        public string Notes = "";
+        public string[] Genres = new string[1];
+        public string[] Genres_Translated = new string[1];
+        public string[] Studios = new string[1];
+        public string[] DP_Subtitles = new string[1];
+        public string[] Subtitles_Translated = new string[1];
+        public string[] AudioTracks = new string[1];
+        public string[] Discs = new string[1];
+        public string descriptionSideA = "";
+        public string descriptionSideB = "";
+        public string discIDSideA = "";
+        public string discIDSideB = "";
+        public string labelSideA = "";
+        public string labelSideB = "";
+        public string dualLayeredSideA = "";
+        public string dualLayeredSideB = "";
+        public string location = "";
+        public string slot = "";
+        public string[] Tags = new string[1];
+
+        public string TranslateTag(string tag)
+        {
+            return tag == "<Actor/>" ? "" : (tag == "<Audio/>" ? "" : (tag == "<Crew/>" ? "" : ""));
+        }
+    }
+}
