@@ -69,7 +69,7 @@ namespace PTouchLabel
             this.hwin = (IntPtr)this.HostWin.GetWindowHandle();
             this.hmain = GetAncestor(this.hwin, 1);
             this.filepath = Application.ExecutablePath;
-            this.filepath = this.filepath.Substring(0, this.filepath.LastIndexOf("\\"));
+            this.filepath = this.filepath.Substring(0, this.filepath.LastIndexOf(System.IO.Path.DirectorySeparatorChar));
             DestroyWindow(this.hwin);
         }
 
@@ -244,7 +244,7 @@ namespace PTouchLabel
                     return;
                 this.formsize = this.LabelForm.Size;
                 this.windowsize = this.LabelForm.pictureBox1.Size;
-                str = this.filepath + "\\Plugins\\PTouchLabel\\PreviewLabel" + i.ToString() + ".bmp";
+                str = System.IO.Path.Combine(this.filepath, "Plugins", "PTouchLabel", "PreviewLabel" + i.ToString() + ".bmp");
                 PTouch.objdoc.Export(bpac.ExportType.bexBmp, str, 600);
                 this.LabelForm.pictureBox1.ImageLocation = str;
                 this.formsize = this.LabelForm.Size;
