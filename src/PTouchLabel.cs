@@ -47,34 +47,34 @@ namespace PTouchLabel
             for (int index = 0; index < textCount; ++index)
             {
                 objdoc.GetText(index, ref str);
-                if (str == "!UPC")
+                if (str == DPC.UPC)
                     objdoc.SetText(index, upc);
-                if (str == "!Title")
+                if (str == DPC.Title)
                 {
                     dp.Title = dvdid.GetTitle();
                     objdoc.SetText(index, dp.Title);
                 }
-                if (str == "!Sort Title")
+                if (str == DPC.STitle)
                 {
                     dp.SortTitle = dvdid.GetSortTitle();
                     objdoc.SetText(index, dp.SortTitle);
                 }
-                if (str == "!SRP")
+                if (str == DPC.SRP)
                 {
                     dp.SRP = DPC.Currency[dvdid.GetSRPCurrency()] + (dvdid.GetSRPValue() / 10000.0).ToString("f");
                     objdoc.SetText(index, dp.SRP);
                 }
-                if (str == "!Rating")
+                if (str == DPC.Rating)
                 {
                     dp.Rating = dvdid.GetFormattedRating();
                     objdoc.SetText(index, dp.Rating);
                 }
-                if (str == "!Original Title")
+                if (str == DPC.OTitle)
                 {
                     dp.OriginalTitle = dvdid.GetOriginalTitle();
                     objdoc.SetText(index, dp.OriginalTitle);
                 }
-                if (str == "!Media")
+                if (str == DPC.Media)
                 {
                     dvdid.GetMediaTypes(out dp.MediaTypeDVD, out dp.MediaTypeHDDVD, out dp.MediaTypeBluRay);
                     if (dp.MediaTypeBluRay)
@@ -84,46 +84,46 @@ namespace PTouchLabel
                     else
                         objdoc.SetText(index, "DVD");
                 }
-                if (str == "!Formatted UPC")
+                if (str == DPC.FUPC)
                 {
                     dp.UPC = dvdid.GetFormattedProfileID();
                     objdoc.SetText(index, dp.UPC);
                 }
-                if (str == "!CollNum")
+                if (str == DPC.CollNum)
                 {
                     dp.CollectionNumber = dvdid.GetCollectionNumber();
                     objdoc.SetText(index, dp.CollectionNumber);
                 }
-                if (str == "!Edition")
+                if (str == DPC.Edition)
                 {
                     value = dvdid.GetEdition();
                     objdoc.SetText(index, value);
                 }
-                if (str == "!PricePaid")
+                if (str == DPC.PricePaid)
                 {
                     value = DPC.Currency[dvdid.GetPurchasePriceCurrency()] + (dvdid.GetPurchasePriceValue() / 10000.0).ToString("f");
                     objdoc.SetText(index, value);
                 }
-                if (str == "!Location")
+                if (str == DPC.Location)
                 {
                     if (dvdid.GetDiscCount() > 0)
                         objdoc.SetText(index, location == null ? "" : location);
                     else
                         objdoc.SetText(index, "");
                 }
-                if (str == "!Slot")
+                if (str == DPC.Slot)
                 {
                     if (dvdid.GetDiscCount() > 0)
                         objdoc.SetText(index, slot == null ? "" : slot);
                     else
                         objdoc.SetText(index, "");
                 }
-                if (str == "!RunTime")
+                if (str == DPC.RunTime)
                     objdoc.SetText(index, dvdid.GetRuntime().ToString());
             }
             for (int index = 0; index < dvdid.GetCastCount(); ++index)
             {
-                textIndex = objdoc.GetTextIndex("!Cast" + (index + 1).ToString());
+                textIndex = objdoc.GetTextIndex(DPC.Castn + (index + 1).ToString());
                 if (textIndex >= 0)
                 {
                     dvdid.GetCastByIndex(index, out firstName, out middleName, out lastName, out birthYear, out role, out creditedAs, out voice, out uncredited);
@@ -137,7 +137,7 @@ namespace PTouchLabel
             int start = 0;
             while (comma > 0)
             {
-                textIndex = objdoc.GetTextIndex("!Genre" + (genre + 1).ToString());
+                textIndex = objdoc.GetTextIndex(DPC.Genren + (genre + 1).ToString());
                 if (textIndex >= 0)
                     objdoc.SetText(textIndex, value.Substring(start, comma - start));
                 start = comma + 1;
@@ -156,32 +156,32 @@ namespace PTouchLabel
             int audioquality = 0;
             int extrasquality = 0;
             dvdid.GetReview(out filmquality, out videoquality, out audioquality, out extrasquality);
-            if (objdoc.Objects.GetIndexByName("!AudioReview", 0) >= 0 && audioquality >= 0)
+            if (objdoc.Objects.GetIndexByName(DPC.RevAudio, 0) >= 0 && audioquality >= 0)
             {
-                objectIndex = objdoc.Objects.GetIndexByName("!AudioReview", 0);
+                objectIndex = objdoc.Objects.GetIndexByName(DPC.RevAudio, 0);
                 objdoc.Objects[objectIndex].SetFontName(PTouch.getlabel.Bstars.Font.Name);
                 objdoc.Objects[objectIndex].Text = PTouch.GetStars(audioquality);
             }
-            if (objdoc.Objects.GetIndexByName("!ExtrasReview", 0) >= 0 && extrasquality >= 0)
+            if (objdoc.Objects.GetIndexByName(DPC.RevExtras, 0) >= 0 && extrasquality >= 0)
             {
-                objectIndex = objdoc.Objects.GetIndexByName("!ExtrasReview", 0);
+                objectIndex = objdoc.Objects.GetIndexByName(DPC.RevExtras, 0);
                 objdoc.Objects[objectIndex].SetFontName(PTouch.getlabel.Bstars.Font.Name);
                 objdoc.Objects[objectIndex].Text = PTouch.GetStars(extrasquality);
             }
-            if (objdoc.Objects.GetIndexByName("!FilmReview", 0) >= 0 && filmquality >= 0)
+            if (objdoc.Objects.GetIndexByName(DPC.RevFilm, 0) >= 0 && filmquality >= 0)
             {
-                objectIndex = objdoc.Objects.GetIndexByName("!FilmReview", 0);
+                objectIndex = objdoc.Objects.GetIndexByName(DPC.RevFilm, 0);
                 objdoc.Objects[objectIndex].SetFontName(PTouch.getlabel.Bstars.Font.Name);
                 objdoc.Objects[objectIndex].Text = PTouch.GetStars(filmquality);
             }
-            if (objdoc.Objects.GetIndexByName("!VideoReview", 0) >= 0 && videoquality >= 0)
+            if (objdoc.Objects.GetIndexByName(DPC.RevVideo, 0) >= 0 && videoquality >= 0)
             {
-                objectIndex = objdoc.Objects.GetIndexByName("!VideoReview", 0);
+                objectIndex = objdoc.Objects.GetIndexByName(DPC.RevVideo, 0);
                 objdoc.Objects[objectIndex].SetFontName(PTouch.getlabel.Bstars.Font.Name);
                 objdoc.Objects[objectIndex].Text = PTouch.GetStars(videoquality);
             }
-            int frontCover = objdoc.Objects.GetIndexByName("!FrontCover", 0);
-            int backCover = objdoc.Objects.GetIndexByName("!BackCover", 0);
+            int frontCover = objdoc.Objects.GetIndexByName(DPC.FrontCover, 0);
+            int backCover = objdoc.Objects.GetIndexByName(DPC.BackCover, 0);
             if (backCover >= 0)
                 objdoc.Objects[backCover].SetData(0, dvdid.GetCoverImageFilename(false, false), 4);
             if (frontCover >= 0)
