@@ -58,16 +58,16 @@ namespace PTouchLabel
             this.DVDProfilerAPI = DVDProAPI;
             this.DVDProfilerAPI.RegisterForEvent(300);
             this.DVDProfilerAPI.RegisterForEvent(101);
-            this.MenuTokenPTouchPrint = this.DVDProfilerAPI.RegisterMenuItem(0, 0, "Tools\\&Print P-Touch Label", "Selected DVD", 1);
-            this.MenuTokenPTouchPrintF = this.DVDProfilerAPI.RegisterMenuItem(0, 0, "Tools\\&Print P-Touch Label", "Flagged DVDs", 2);
+            this.MenuTokenPTouchPrint = this.DVDProfilerAPI.RegisterMenuItem(0, 0, "Tools\\&Print P-Touch Label", "Selected DVD", cMenuAIDPrintPTouch);
+            this.MenuTokenPTouchPrintF = this.DVDProfilerAPI.RegisterMenuItem(0, 0, "Tools\\&Print P-Touch Label", "Flagged DVDs", cMenuAIDPrintPTouchFlagged);
             DVDProAPI.AssignMenuItemToToolbar(this.MenuTokenPTouchPrint, "MyTools", true);
-            this.PBLarge = (byte[])this.PlayBarLargeImage.ConvertTo((object)PTResources.PTIcon_32x32, typeof(byte[]));
-            this.PBSmall = (byte[])this.PlayBarSmallImage.ConvertTo((object)PTResources.PTIcon_16x16, typeof(byte[]));
+            this.PBLarge = (byte[])this.PlayBarLargeImage.ConvertTo(PTResources.PTIcon_32x32, typeof(byte[]));
+            this.PBSmall = (byte[])this.PlayBarSmallImage.ConvertTo(PTResources.PTIcon_16x16, typeof(byte[]));
             this.DVDProfilerAPI.SetMenuGlyph(this.MenuTokenPTouchPrint, this.PBLarge, this.PBSmall, "PTouch Label", "Label must be compatible with PTouch Label Editor 3/4 and use either UPCA or EAN barcode.");
             this.DVDProfilerAPI.SetMenuGlyph(this.MenuTokenPTouchPrintF, this.PBLarge, this.PBSmall, "PTouch Label", "Label must be compatible with PTouch Label Editor 3/4 and use either UPCA or EAN barcode.");
             this.HostWin = this.DVDProfilerAPI.CreateHostWindow("hidden panel");
             this.hwin = (IntPtr)this.HostWin.GetWindowHandle();
-            this.hmain = GetAncestor(this.hwin, 1);
+            this.hmain = GetAncestor(this.hwin, GA_PARENT);
             this.filepath = Application.ExecutablePath;
             this.filepath = this.filepath.Substring(0, this.filepath.LastIndexOf(System.IO.Path.DirectorySeparatorChar));
             DestroyWindow(this.hwin);
@@ -132,13 +132,13 @@ namespace PTouchLabel
             this.runflag = true;
             this.LabelForm.highquality.Visible = false;
             this.LabelForm.highquality.Checked = true;
-            if (MenuEventID == 1)
+            if (MenuEventID == cMenuAIDPrintPTouch)
             {
                 this.dvdid = this.DVDProfilerAPI.GetDisplayedDVD();
                 this.OpenandPreviewLabel(true, ref this.dvdid, 0);
                 this.DoOneLabel(this.dvdid, 1, true, ref this.runflag, true);
             }
-            else if (MenuEventID == 2)
+            else if (MenuEventID == cMenuAIDPrintPTouchFlagged)
             {
                 DialogResult dialogResult = MessageBox.Show("You are printing multiple labels for multiple DVDs,\n\r" +
                     "with possibly mixed UPC and EAC barcode formats.\n\r" +
@@ -245,10 +245,8 @@ namespace PTouchLabel
                 this.formsize = this.LabelForm.Size;
                 this.windowsize = this.LabelForm.pictureBox1.Size;
                 str = System.IO.Path.Combine(this.filepath, "Plugins", "PTouchLabel", "PreviewLabel" + i.ToString() + ".bmp");
-                PTouch.objdoc.Export(bpac.ExportType.bexBmp, str, 600);
+                PTouch.objdoc.Export(bpac.ExportType.bexBmp, str, PTouch.Flags.dpi600);
                 this.LabelForm.pictureBox1.ImageLocation = str;
-                this.formsize = this.LabelForm.Size;
-                this.windowsize = this.LabelForm.pictureBox1.Size;
                 this.LabelForm.Text = "Preview label path: " + str;
                 this.dialogresult = this.LabelForm.ShowDialog();
                 if (this.dialogresult != DialogResult.Cancel)
